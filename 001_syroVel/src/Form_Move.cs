@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.OleDb;
+using _SchoolMsg;
 
 namespace _syroVel
 {
@@ -645,7 +646,7 @@ namespace _syroVel
 				stuSex.DataBindings.Add("Text",DS,"TB_Move.性别");
 				Move_cause.DataBindings.Add("Text",DS,"TB_Move.变动事由");
 				Move_go.DataBindings.Add("Text",DS,"TB_Move.去向");
-				Move_Time.DataBindings.Add("Text",DS,"TB_Move.变动时间");
+				Move_Time.DataBindings.Add("Value",DS,"TB_Move.变动时间");
 				Move_remark.DataBindings.Add("Text",DS,"TB_Move.备注");
 			
 			}
@@ -1071,7 +1072,7 @@ namespace _syroVel
         private void treeView1_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
         {
             string str = treeView1.SelectedNode.Text.Trim();
-            if (str == "班级列表")
+            if (str == "列表")
             {
 
             }

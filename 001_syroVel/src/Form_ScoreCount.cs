@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Data;
 using System.Data.OleDb;
+using _SchoolMsg;
 using System.Windows.Forms;
 namespace _syroVel
 {
@@ -609,7 +610,7 @@ namespace _syroVel
 		private void treeView1_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
 			string bjname=treeView1.SelectedNode.Text.Trim();
-			if (bjname=="班级列表")
+			if (bjname=="列表")
 			{		
 			}
 			else

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.OleDb;
+using _SchoolMsg;
 using System.IO;
 namespace _syroVel
 {
@@ -862,7 +863,7 @@ namespace _syroVel
 			{
 			}
 			// AppType
-			Class_Pub.IniFile myIniSet=new Class_Pub.IniFile(System.Windows.Forms.Application.StartupPath+@"\07soft.rar");
+			Class_Pub.IniFile myIniSet=new Class_Pub.IniFile(System.Windows.Forms.Application.StartupPath+@"\welrilio.rar");
 			string school_sys=myIniSet.IniReadValue("MainDB","AppType");
 
 			int i=0;
@@ -886,7 +887,7 @@ namespace _syroVel
 		private void treeView1_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
 			string a_name=this.treeView1.SelectedNode.Text.Trim();
-			if(a_name=="班级列表")
+			if(a_name=="列表")
 				return;
 			else
 			{

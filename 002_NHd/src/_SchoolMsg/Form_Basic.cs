@@ -668,7 +668,7 @@ namespace _SchoolMsg
 				stuAddr.DataBindings.Add("Text",DS,"TB_students.地址");
 				stuSex.DataBindings.Add("Text",DS,"TB_students.性别");
 				stuVizage.DataBindings.Add("Text",DS,"TB_students.政治面貌");
-				StuTime.DataBindings.Add("Text",DS,"TB_students.入校时间");
+				StuTime.DataBindings.Add("Value",DS,"TB_students.入校时间");
 			}
 			catch(Exception)
 			{

@@ -518,7 +518,7 @@ namespace _SchoolMsg
 				text_name.DataBindings.Add("Text",DS,"TB_bj.班级名");
 				by.DataBindings.Add("Text",DS,"TB_bj.毕业班");
 				bjcount.DataBindings.Add("Text",DS,"TB_bj.人数");
-				sdate.DataBindings.Add("Text",DS,"TB_bj.入校时间");
+				sdate.DataBindings.Add("Value",DS,"TB_bj.入校时间");
 				yearNum.DataBindings.Add("Text",DS,"TB_bj.年制");
 				zyid.DataBindings.Add("Text",DS,"TB_bj.所属");
 			}
@@ -574,7 +574,7 @@ namespace _SchoolMsg
 			}
 			// When AppType is "SHE", majors are not loaded. Department nodes then have no
 			// children, and selecting one loads classes whose owner equals the department id.
-			Class_Pub.IniFile DK_ini=new Class_Pub.IniFile(Application.StartupPath+"\\07soft.rar");
+			Class_Pub.IniFile DK_ini=new Class_Pub.IniFile(Application.StartupPath+"\\welrilio.rar");
 			string apptype=DK_ini.IniReadValue("MainDB","AppType");	
 
 			for(int i=0;i<DKSet.Tables["T_Dept"].Rows.Count;i++)
