@@ -98,13 +98,21 @@ insert into TB_students(stu_no,stu_name,stu_sex,stu_class,stu_addr,stu_nation,st
 		Application.DoEvents();
 	}
 
-	/// <summary>Clicks a button of the form, answering any message box it shows.</summary>
+	/// <summary>Clicks a button of the form as the mouse does, focus first, answering any message box it shows.</summary>
 	public List<string> Click(Form form, string button)
 	{
 		Messages.Clear();
+		Get<Button>(form, button).Focus();
 		Get<Button>(form, button).PerformClick();
 		Application.DoEvents();
 		return Messages;
+	}
+
+	/// <summary>Types into a control as a person does, focus first.</summary>
+	public static void Type(Form form, string control, string text)
+	{
+		Get<Control>(form, control).Focus();
+		Get<Control>(form, control).Text = text;
 	}
 
 	public static void Pick(Form form, string text)

@@ -1068,7 +1068,7 @@ namespace _SchoolMsg
 			{
 				// The photo file is named after the student number in the photo folder under the
 				// startup directory. The delete handler and Form_photo rely on the same name.
-				string photo_path=Application.StartupPath+"\\photo\\"+stuNo.Text.Trim()+".bmp";
+				string photo_path=Application.StartupPath+"\\photo\\"+DS.Tables["TB_students"].Rows[mybind.Position]["学号"].ToString().Trim()+".bmp";
 				photo.Image=null;
 				if(System.IO.File.Exists(photo_path))
 				{
