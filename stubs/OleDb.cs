@@ -87,16 +87,7 @@ namespace System.Data.OleDb
 
 		public int Fill(DataSet dataSet,string srcTable)
 		{
-			DataTable table=dataSet.Tables[srcTable];
-			if(table==null)
-				return adp.Fill(dataSet,srcTable);
-			// A refill adds the rows one by one: Mono's read-only DataGrid misses the single
-			// reset that a bulk fill sends after DS.Clear(), and would show no rows.
-			DataTable rows=new DataTable();
-			int count=adp.Fill(rows);
-			foreach(DataRow row in rows.Rows)
-				table.ImportRow(row);
-			return count;
+			return adp.Fill(dataSet,srcTable);
 		}
 
 		public int Update(DataSet dataSet,string srcTable)

@@ -83,6 +83,8 @@ public class StudentTests : IDisposable
 		Assert.Equal("赵六|0301|05|南京路5号|男", Ui.Str("select stu_name||'|'||stu_class||'|'||stu_nation||'|'||stu_addr||'|'||stu_sex from TB_students where stu_no='2025009'"));
 		Assert.Contains("2025009", Ui.Column(Rows(), "学号"));
 		Assert.Equal(3, Ui.Get<DataGrid>(f, "StuGrid").VisibleRowCount);
+		ui.Click(f, "btnDown");
+		Assert.Equal(1, Ui.Get<DataGrid>(f, "StuGrid").CurrentCell.RowNumber);
 		Assert.True(Ui.Get<TextBox>(f, "stuNo").ReadOnly);
 	}
 

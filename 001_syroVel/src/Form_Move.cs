@@ -683,8 +683,12 @@ namespace _syroVel
 		{
 			// Re-runs the last select with its stored parameters, so it refreshes the same class
 			// and keyword.
+			// Mono's read-only DataGrid fails when its bound list is refilled from empty, so the
+			// grid is unbound while the list is reloaded and bound again afterwards.
+			StuGrid.DataSource=null;
 			DS.Clear();
 			Adp.Fill(DS,"TB_Move");
+			StuGrid.SetDataBinding(DS,"TB_Move");
 		}
 
 		private void Clear_Edit()
@@ -735,8 +739,10 @@ namespace _syroVel
 					// Back to edit mode after a successful insert, so the next save updates
 					// instead of inserting again.
 					cz_type.Text="edit";
+					StuGrid.DataSource=null;
 					DS.Clear();
 					Adp.Fill(DS,"TB_Move");
+					StuGrid.SetDataBinding(DS,"TB_Move");
 				}
 				catch (Exception ex)
 				{
@@ -775,8 +781,10 @@ namespace _syroVel
 					// The position is saved before the refill, because DS.Clear followed by Fill
 					// resets the binding manager to the first row.
 					int pos = mybind.Position;
+					StuGrid.DataSource=null;
 					DS.Clear();
 					Adp.Fill(DS,"TB_Move");
+					StuGrid.SetDataBinding(DS,"TB_Move");
 					mybind.Position=pos;     
 				}
 				catch (Exception ex)
@@ -790,6 +798,9 @@ namespace _syroVel
 		{
 			// cz_type is a hidden text box holding the mode. "new" appends; any other value,
 			// including empty, edits the current row.
+			// The save reloads the list, which moves stuNo to another row, so the number is taken
+			// first.
+			string stu_no = stuNo.Text.Trim();
 			if (cz_type.Text.Trim() != "new") 
 			{					
 				Modify_Data();
@@ -802,7 +813,7 @@ namespace _syroVel
 			Class_Pub mypub = new Class_Pub();
 			// Quotes are doubled because these values are concatenated into the SQL text rather
 			// than passed as parameters.
-			mypub.ExecSQL("update TB_students set Stu_state='"+Convert.ToString(Move_item.SelectedValue).Replace("'","''")+"' where stu_no='"+ stuNo.Text.Trim().Replace("'","''") +"'");
+			mypub.ExecSQL("update TB_students set Stu_state='"+Convert.ToString(Move_item.SelectedValue).Replace("'","''")+"' where stu_no='"+ stu_no.Replace("'","''") +"'");
 			string strMessage="变动类型为："+ Move_item.Text.Trim() +"，是否影响到班级总人数？选是将减少1人，选否将保持总人数不变";
 			// Answering Yes lowers the class headcount by exactly 1 on every save; nothing here
 			// raises it again.
@@ -817,8 +828,10 @@ namespace _syroVel
 		{
 			stuNo.ReadOnly=true;
 			cz_type.Text="edit";
+			StuGrid.DataSource=null;
 			DS.Clear();
 			Adp.Fill(DS,"TB_Move");
+			StuGrid.SetDataBinding(DS,"TB_Move");
 		}
 
 		private void button5_Click(object sender, System.EventArgs e)
@@ -844,8 +857,10 @@ namespace _syroVel
 					myConn.Open();
 					myCom.ExecuteNonQuery();
 					MessageBox.Show("删除成功!");
+					StuGrid.DataSource=null;
 					DS.Clear();
 					Adp.Fill(DS,"TB_Move");
+					StuGrid.SetDataBinding(DS,"TB_Move");
 				}
 				catch (Exception ex)
 				{

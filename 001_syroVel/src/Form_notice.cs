@@ -478,8 +478,12 @@ namespace _syroVel
 		{
 			// Refills with Adp's stored parameters, meaning the class and keyword of the last
 			// Load_Data call, not the current text box.
+			// Mono's read-only DataGrid fails when its bound list is refilled from empty, so the
+			// grid is unbound while the list is reloaded and bound again afterwards.
+			StuGrid.DataSource=null;
 			DS.Clear();
 			Adp.Fill(DS,"TB_students");
+			StuGrid.SetDataBinding(DS,"TB_students");
 		}
 		private void Clear_Edit()
 		{

@@ -726,8 +726,12 @@ namespace _SchoolMsg
 		{
 			// This reloads with the last select command and its parameter values, so it repeats
 			// the last search.
+			// Mono's read-only DataGrid fails when its bound list is refilled from empty, so the
+			// grid is unbound while the list is reloaded and bound again afterwards.
+			StuGrid.DataSource=null;
 			DS.Clear();
 			Adp.Fill(DS,"TB_students");
+			StuGrid.SetDataBinding(DS,"TB_students");
 		}
 
 	   private void Clear_Edit()
@@ -810,8 +814,10 @@ namespace _SchoolMsg
 						// After a successful insert the form returns to edit mode, so the next
 						// save goes through Modify_Data.
 						cz_type.Text="edit";  //表明又转入编辑记录状态
+						StuGrid.DataSource=null;
 						DS.Clear();
 						Adp.Fill(DS,"TB_students");  
+						StuGrid.SetDataBinding(DS,"TB_students");
 					}
 					catch(Exception ex)
 					{
@@ -860,8 +866,10 @@ namespace _SchoolMsg
 					// row index stays selected. This is not necessarily the same student, if the
 					// order changes.
 					int mycpos=mybind.Position;
+					StuGrid.DataSource=null;
 					DS.Clear();
 					Adp.Fill(DS,"TB_students");
+					StuGrid.SetDataBinding(DS,"TB_students");
 					mybind.Position=mycpos;
 				}
 				catch(Exception ex)
@@ -889,8 +897,10 @@ namespace _SchoolMsg
 		{
 			stuNo.ReadOnly=true;
 			cz_type.Text="edit";
+			StuGrid.DataSource=null;
 			DS.Clear();
 			Adp.Fill(DS,"TB_students"); 
+			StuGrid.SetDataBinding(DS,"TB_students");
 		}
 
 		private void button5_Click(object sender, System.EventArgs e)
@@ -922,8 +932,10 @@ namespace _SchoolMsg
 					conn.Open();
 					cmd.ExecuteNonQuery();
 					MessageBox.Show("删除成功!");
+					StuGrid.DataSource=null;
 					DS.Clear();
 					Adp.Fill(DS,"TB_students");	
+					StuGrid.SetDataBinding(DS,"TB_students");
 				}
 				catch(Exception ex)
 				{

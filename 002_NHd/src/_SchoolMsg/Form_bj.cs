@@ -621,8 +621,12 @@ namespace _SchoolMsg
 		{
 			text_bh.ReadOnly =true;	
 			cz_type.Text="edit";
+			// Mono's read-only DataGrid fails when its bound list is refilled from empty, so the
+			// grid is unbound while the list is reloaded and bound again afterwards.
+			StuGrid.DataSource=null;
 			DS.Clear();			
 			Adp.Fill(DS,"TB_bj");			
+			StuGrid.SetDataBinding(DS,"TB_bj");
 		}
 
 		private void btnLoad_Click(object sender, System.EventArgs e)
@@ -690,8 +694,10 @@ namespace _SchoolMsg
 				
 				text_bh.ReadOnly =true;	
 				cz_type.Text="edit";
+				StuGrid.DataSource=null;
 				DS.Clear();			
 				Adp.Fill(DS,"TB_bj");			
+				StuGrid.SetDataBinding(DS,"TB_bj");
 			}
 			catch(Exception e)
 			{
@@ -743,8 +749,10 @@ namespace _SchoolMsg
 				myConnection.Close();
 				// Refilling resets the position, so it is saved here and restored afterwards.
 				int n=mybind.Position;
+				StuGrid.DataSource=null;
 				DS.Clear();
 				Adp.Fill(DS,"TB_bj");
+				StuGrid.SetDataBinding(DS,"TB_bj");
 				mybind.Position=n;
 			}
 			catch(Exception e)
@@ -777,8 +785,10 @@ namespace _SchoolMsg
 		private void button7_Click(object sender, System.EventArgs e)
 		{
 			
+				StuGrid.DataSource=null;
 				DS.Clear();
 				Adp.Fill(DS,"TB_bj");
+				StuGrid.SetDataBinding(DS,"TB_bj");
 			
 		}
 		/// <summary>
@@ -827,8 +837,10 @@ namespace _SchoolMsg
 				myConn.Open();
 				myComm.ExecuteNonQuery();
 				MessageBox.Show("删除成功!");
+				StuGrid.DataSource=null;
 				DS.Clear();
 				Adp.Fill(DS,"TB_bj");
+				StuGrid.SetDataBinding(DS,"TB_bj");
 			}
 			catch(Exception Err)
 			{
