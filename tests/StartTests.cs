@@ -21,19 +21,13 @@ public class StartTests : IDisposable
 		t.Interval = 50;
 		t.Tick += delegate
 		{
-			foreach (Form f in new List<Form>(FormsOpen()))
+			foreach (Form f in new List<Form>(Ui.Forms()))
 				if (f.Visible)
 					onForm(f);
 		};
 		t.Start();
 		typeof(Form_Main).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
 		t.Stop();
-	}
-
-	static IEnumerable<Form> FormsOpen()
-	{
-		foreach (Form f in Application.OpenForms)
-			yield return f;
 	}
 
 	/// <summary>Adds students to class 0301 and classes under 软件技术 beside the three of each.</summary>
@@ -61,7 +55,7 @@ public class StartTests : IDisposable
 					continue;
 				item.PerformClick();
 				Application.DoEvents();
-				foreach (Form screen in new List<Form>(FormsOpen()))
+				foreach (Form screen in new List<Form>(Ui.Forms()))
 					if (!(screen is Form_Main) && screen.Visible)
 					{
 						trees.Add(screen.GetType().Name + ":" + Ui.Tree(screen).Substring(0, 7));

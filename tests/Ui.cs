@@ -54,7 +54,7 @@ insert into TB_students(stu_no,stu_name,stu_sex,stu_class,stu_addr,stu_nation,st
 
 	void Tick(object sender, EventArgs e)
 	{
-		foreach (Form f in new List<Form>(Application.OpenForms.Count > 0 ? Forms() : new Form[0]))
+		foreach (Form f in new List<Form>(Forms()))
 		{
 			if (f.GetType().Name == "MessageBoxForm" && f.Visible)
 			{
@@ -66,7 +66,7 @@ insert into TB_students(stu_no,stu_name,stu_sex,stu_class,stu_addr,stu_nation,st
 		}
 	}
 
-	static IEnumerable<Form> Forms()
+	public static IEnumerable<Form> Forms()
 	{
 		foreach (Form f in Application.OpenForms)
 			yield return f;

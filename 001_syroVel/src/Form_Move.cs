@@ -646,6 +646,7 @@ namespace _syroVel
 				stuSex.DataBindings.Add("Text",DS,"TB_Move.性别");
 				Move_cause.DataBindings.Add("Text",DS,"TB_Move.变动事由");
 				Move_go.DataBindings.Add("Text",DS,"TB_Move.去向");
+				// Bound by Value: Mono's DateTimePicker.Text accepts only its own display format.
 				Move_Time.DataBindings.Add("Value",DS,"TB_Move.变动时间");
 				Move_remark.DataBindings.Add("Text",DS,"TB_Move.备注");
 			

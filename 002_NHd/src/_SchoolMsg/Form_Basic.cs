@@ -668,6 +668,7 @@ namespace _SchoolMsg
 				stuAddr.DataBindings.Add("Text",DS,"TB_students.地址");
 				stuSex.DataBindings.Add("Text",DS,"TB_students.性别");
 				stuVizage.DataBindings.Add("Text",DS,"TB_students.政治面貌");
+				// Bound by Value: Mono's DateTimePicker.Text accepts only its own display format.
 				StuTime.DataBindings.Add("Value",DS,"TB_students.入校时间");
 			}
 			catch(Exception)
@@ -1079,7 +1080,8 @@ namespace _SchoolMsg
 			if(DS.Tables["TB_students"].Rows.Count>0)
 			{
 				// The photo file is named after the student number in the photo folder under the
-				// startup directory. The delete handler and Form_photo rely on the same name.
+				// startup directory. The delete handler and Form_photo rely on the same name. The
+				// number is read from the row, as the bound stuNo box may not have moved yet.
 				string photo_path=Application.StartupPath+"\\photo\\"+DS.Tables["TB_students"].Rows[mybind.Position]["学号"].ToString().Trim()+".bmp";
 				photo.Image=null;
 				if(System.IO.File.Exists(photo_path))

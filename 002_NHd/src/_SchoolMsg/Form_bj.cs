@@ -518,6 +518,7 @@ namespace _SchoolMsg
 				text_name.DataBindings.Add("Text",DS,"TB_bj.班级名");
 				by.DataBindings.Add("Text",DS,"TB_bj.毕业班");
 				bjcount.DataBindings.Add("Text",DS,"TB_bj.人数");
+				// Bound by Value: Mono's DateTimePicker.Text accepts only its own display format.
 				sdate.DataBindings.Add("Value",DS,"TB_bj.入校时间");
 				yearNum.DataBindings.Add("Text",DS,"TB_bj.年制");
 				zyid.DataBindings.Add("Text",DS,"TB_bj.所属");
