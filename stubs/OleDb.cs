@@ -16,8 +16,7 @@ namespace System.Data.OleDb
 		{
 			DbConnectionStringBuilder builder=new DbConnectionStringBuilder();
 			builder.ConnectionString=connectionString;
-			string file=Convert.ToString(builder["Data Source"]).Replace('\\',System.IO.Path.DirectorySeparatorChar);
-			conn=new SqliteConnection("Data Source="+file+";Version=3;");
+			conn=new SqliteConnection("Data Source="+builder["Data Source"]+";Version=3;");
 		}
 
 		public void Open()

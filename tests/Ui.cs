@@ -83,13 +83,7 @@ insert into TB_students(stu_no,stu_name,stu_sex,stu_class,stu_addr,stu_nation,st
 
 	public static T Get<T>(object target, string name)
 	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-			if (f != null)
-				return (T)f.GetValue(target);
-		}
-		throw new MissingFieldException(name);
+		return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
 	}
 
 	public static void Call(object target, string method, params object[] args)
