@@ -46,6 +46,15 @@ public class ClassTests : IDisposable
 		Assert.Equal("0302", Codes());
 	}
 
+	[Fact]
+	public void Picking_a_department_above_majors_leaves_the_list_and_owner_of_the_major()
+	{
+		Ui.Pick(f, "外语系(2)");
+		Assert.Equal("0301,0303|1", Codes() + "|" + Ui.Get<Control>(f, "zyid").Text);
+		Ui.Pick(f, "英语(3)");
+		Assert.Equal("0401|3", Codes() + "|" + Ui.Get<Control>(f, "zyid").Text);
+	}
+
 	void FillNew(string bh, string name)
 	{
 		ui.Click(f, "btnLoad");

@@ -54,6 +54,7 @@ namespace _SchoolMsg
 		private System.Windows.Forms.Label label9;
 		private System.Windows.Forms.TextBox zyid;
 		private string bj_bh;
+		private string apptype;
 
 		public Form_bj()
 		{
@@ -576,7 +577,7 @@ namespace _SchoolMsg
 			// When AppType is "SHE", majors are not loaded. Department nodes then have no
 			// children, and selecting one loads classes whose owner equals the department id.
 			Class_Pub.IniFile DK_ini=new Class_Pub.IniFile(Application.StartupPath+"\\welrilio.rar");
-			string apptype=DK_ini.IniReadValue("MainDB","AppType");	
+			apptype=DK_ini.IniReadValue("MainDB","AppType");	
 
 			for(int i=0;i<DKSet.Tables["T_Dept"].Rows.Count;i++)
 			{
@@ -901,7 +902,8 @@ namespace _SchoolMsg
 		{
 			string name;
 			name = treeView1.SelectedNode.Text.Trim();			
-			if(name=="列表")
+			// With majors in the tree a department's number is no zyid, so it is passed over as the root is.
+			if(name=="列表"||(treeView1.SelectedNode.Level==1&&apptype!="SHE"))
 				return;
 
 			int pos; //记录小括号（位置
