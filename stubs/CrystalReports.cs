@@ -39,7 +39,10 @@ namespace CrystalDecisions.Windows.Forms
 			{
 				reportSource=value;
 				ReadOnly=true;
-				DataSource=((CrystalDecisions.CrystalReports.Engine.ReportDocument)value).DataSource;
+				DataTable table=((CrystalDecisions.CrystalReports.Engine.ReportDocument)value).DataSource;
+				// No new row: Mono's grid edits it on focus and fails when the report is empty.
+				table.DefaultView.AllowNew=false;
+				DataSource=table;
 			}
 		}
 	}

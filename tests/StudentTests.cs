@@ -113,6 +113,25 @@ public class StudentTests : IDisposable
 		Assert.Equal("张三", Ui.Str("select stu_name from TB_students where stu_no='2025001'"));
 	}
 
+	void ClickGridThenTree(Form form)
+	{
+		Ui.Get<DataGrid>(form, "StuGrid").Focus();
+		Application.DoEvents();
+		Ui.Get<TreeView>(form, "treeView1").Focus();
+		Application.DoEvents();
+	}
+
+	[Fact]
+	public void Clicking_into_the_grid_of_a_new_screen_or_an_empty_class_keeps_the_program_running()
+	{
+		Form_Basic fresh = ui.Show<Form_Basic>();
+		ClickGridThenTree(fresh);
+		Ui.Pick(fresh, "英语1班(0401)");
+		ClickGridThenTree(fresh);
+		Assert.Equal(0, Ui.Get<DataSet>(fresh, "DS").Tables["TB_students"].Rows.Count);
+		Assert.Contains(fresh, Ui.Forms());
+	}
+
 	[Fact]
 	public void Delete_asks_then_removes_the_student_and_the_photo_and_cancel_reloads()
 	{

@@ -622,6 +622,8 @@ namespace _syroVel
 				// Modify_Data. This relies on the select returning the table's key column, id.
 				ccCMD=new OleDbCommandBuilder(Adp);
 				mybind = this.BindingContext[DS,"TB_Move"];
+				// No new row in the read-only grid: Mono's grid edits it on focus and fails when the list is empty.
+				((DataView)((CurrencyManager)mybind).List).AllowNew=false;
 			
 				// Hidden only in the grid. The columns stay in the table because
 				// StuGrid_CurrentCellChanged reads them to set the two combo boxes.
@@ -1153,6 +1155,8 @@ namespace _syroVel
 
         private void Form_Move_Load(object sender, System.EventArgs e)
         {
+            // Bound to the empty list at once, as Form_bj does: Mono's unbound grid fails when it loses the focus.
+            Load_Data(bj_bh);
             Class_Pub mypub = new Class_Pub();
 
             OleDbDataAdapter myAp = new OleDbDataAdapter("select * from Tb_bj where graduate='否'", mypub.Return_Conn());

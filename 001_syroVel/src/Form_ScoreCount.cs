@@ -705,6 +705,8 @@ namespace _syroVel
 				Adp.Fill(DS,"TB_score");
 				this.ccCMD=new OleDbCommandBuilder(this.Adp);
 				mybind=this.BindingContext[DS,"TB_score"];
+				// No new row in the read-only grid: Mono's grid edits it on focus and fails when the list is empty.
+				((DataView)((CurrencyManager)mybind).List).AllowNew=false;
 				DS.Tables["TB_score"].Columns["编号"].ColumnMapping=System.Data.MappingType.Hidden;
 				this.StuGrid.DataSource=DS;	this.StuGrid.DataMember="TB_score";
 				}
@@ -854,6 +856,8 @@ namespace _syroVel
 
 		private void Form_ScoreCount_Load(object sender, System.EventArgs e)
 		{
+			// Bound to an empty list until 查询 loads one: Mono's unbound grid fails when it loses the focus.
+			this.StuGrid.DataSource=new DataSet();
 			this.xq.SelectedIndex=0;
 			Class_Pub doit=new Class_Pub();
 			year.Text=System.DateTime.Now.Year.ToString();

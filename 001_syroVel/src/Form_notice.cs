@@ -406,6 +406,8 @@ namespace _syroVel
 				// a field.
 				ccCMD=new OleDbCommandBuilder(Adp);
 				mybind=this.BindingContext[DS,"TB_students"];
+				// No new row in the read-only grid: Mono's grid edits it on focus and fails when the list is empty.
+				((DataView)((CurrencyManager)mybind).List).AllowNew=false;
 
 				// Hidden columns stay in the table but are not shown in the grid.
 				DS.Tables["TB_students"].Columns["民族"].ColumnMapping=System.Data.MappingType.Hidden;
@@ -848,6 +850,8 @@ namespace _syroVel
 
 		private void Form_notice_Load(object sender, System.EventArgs e)
 		{
+			// Bound to the empty list at once, as Form_bj does: Mono's unbound grid fails when it loses the focus.
+			Load_Data(bj_bh);
 			Class_Pub myClass_Pub=new Class_Pub();
 
 			DataSet ds_Dept=new DataSet();

@@ -647,6 +647,8 @@ namespace _SchoolMsg
 				// from this select. It needs the key column id in the result.
 				ccCMD = new OleDbCommandBuilder(Adp); 
 				mybind=this.BindingContext[DS,"TB_students"];
+				// No new row in the read-only grid: Mono's grid edits it on focus and fails when the list is empty.
+				((DataView)((CurrencyManager)mybind).List).AllowNew=false;
 				//民族、班级和状态列隐藏不显示
 				DS.Tables["TB_students"].Columns["民族"].ColumnMapping= MappingType.Hidden;
 				DS.Tables["TB_students"].Columns["班级"].ColumnMapping= MappingType.Hidden;
@@ -707,8 +709,7 @@ namespace _SchoolMsg
 
 		private void btnUp_Click(object sender, System.EventArgs e)
 		{
-			// mybind is set only by Load_Data, so these buttons need a class to have been loaded
-			// first.
+			// mybind is set by Load_Data, which the form's Load runs first with no class.
 			if(mybind.Position>0)
 				mybind.Position -=1;
 			else 
@@ -996,6 +997,8 @@ namespace _SchoolMsg
 
 		private void Form_Basic_Load(object sender, System.EventArgs e)
 		{
+			// Bound to the empty list at once, as Form_bj does: Mono's unbound grid fails when it loses the focus.
+			Load_Data(bj_bh);
 			Class_Pub cpub=new Class_Pub();
 			//加载民族
 			OleDbDataAdapter adp=new OleDbDataAdapter("select * from T_Nation_Code",cpub.Return_Conn());

@@ -498,6 +498,8 @@ namespace _SchoolMsg
 				// DataSet and member as the grid and text boxes, so moving its Position moves all
 				// of them together.
 				mybind=(BindingManagerBase)this.BindingContext[DS,"TB_bj"];
+				// No new row in the read-only grid: Mono's grid edits it on focus and fails when the list is empty.
+				((DataView)((CurrencyManager)mybind).List).AllowNew=false;
 				StuGrid.DataSource=DS;
 				StuGrid.DataMember="TB_bj";
 
