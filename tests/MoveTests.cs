@@ -109,6 +109,17 @@ public class MoveTests : IDisposable
 	}
 
 	[Fact]
+	public void Saving_only_the_destination_of_the_first_listed_movement_keeps_its_type_and_status()
+	{
+		Assert.Equal("软件1班|休学", Text("stuClass") + "|" + Text("Move_item"));
+		Set("Move_go", "家乡");
+		ui.Answer = DialogResult.No;
+		ui.Click(f, "button4");
+		Assert.Equal("家乡|03", Ui.Str("select Move_go||'|'||Move_item from TB_Move where stu_no='2025002'"));
+		Assert.Equal("03", Ui.Str("select Stu_state from TB_students where stu_no='2025002'"));
+	}
+
+	[Fact]
 	public void Print_shows_the_listed_movements_with_class_and_movement_type_names()
 	{
 		Set("KeyWord", "搬家");

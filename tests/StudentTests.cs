@@ -113,6 +113,18 @@ public class StudentTests : IDisposable
 		Assert.Equal("张三", Ui.Str("select stu_name from TB_students where stu_no='2025001'"));
 	}
 
+	[Fact]
+	public void Combos_show_the_current_row_after_each_load_so_saving_an_address_keeps_the_nation()
+	{
+		Assert.Equal("李四|回族|转出", Text("stuName") + "|" + Text("stuNation") + "|" + Text("Move_item"));
+		Set("stuAddr", "上海路9号");
+		Assert.Empty(ui.Click(f, "button4"));
+		Assert.Equal("上海路9号|03|0301", Ui.Str("select stu_addr||'|'||stu_nation||'|'||stu_class from TB_students where stu_no='2025002'"));
+		ui.Click(f, "btnDown");
+		ui.Click(f, "button7");
+		Assert.Equal("李四|回族", Text("stuName") + "|" + Text("stuNation"));
+	}
+
 	void ClickGridThenTree(Form form)
 	{
 		Ui.Get<DataGrid>(form, "StuGrid").Focus();

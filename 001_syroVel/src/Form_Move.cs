@@ -661,7 +661,9 @@ namespace _syroVel
 
 		private void StuGrid_DataSourceChanged(object sender, System.EventArgs e)
 		{
-		
+			// Mono raises no CurrentCellChanged when the grid is bound or refilled.
+			if(StuGrid.DataSource!=null)
+				StuGrid_CurrentCellChanged(sender,e);
 		}
 
 		private void btnUp_Click(object sender, System.EventArgs e)
@@ -801,9 +803,11 @@ namespace _syroVel
 		{
 			// cz_type is a hidden text box holding the mode. "new" appends; any other value,
 			// including empty, edits the current row.
-			// The save reloads the list, which moves stuNo to another row, so the number is taken
-			// first.
+			// The save reloads the list, which moves stuNo and the two combos to another row, so
+			// the number, movement type and class are taken first.
 			string stu_no = stuNo.Text.Trim();
+			object move_item = Move_item.SelectedValue, stu_class = stuClass.SelectedValue;
+			string move_name = Move_item.Text.Trim();
 			if (cz_type.Text.Trim() != "new") 
 			{					
 				Modify_Data();
@@ -816,14 +820,14 @@ namespace _syroVel
 			Class_Pub mypub = new Class_Pub();
 			// Quotes are doubled because these values are concatenated into the SQL text rather
 			// than passed as parameters.
-			mypub.ExecSQL("update TB_students set Stu_state='"+Convert.ToString(Move_item.SelectedValue).Replace("'","''")+"' where stu_no='"+ stu_no.Replace("'","''") +"'");
-			string strMessage="变动类型为："+ Move_item.Text.Trim() +"，是否影响到班级总人数？选是将减少1人，选否将保持总人数不变";
+			mypub.ExecSQL("update TB_students set Stu_state='"+Convert.ToString(move_item).Replace("'","''")+"' where stu_no='"+ stu_no.Replace("'","''") +"'");
+			string strMessage="变动类型为："+ move_name +"，是否影响到班级总人数？选是将减少1人，选否将保持总人数不变";
 			// Answering Yes lowers the class headcount by exactly 1 on every save; nothing here
 			// raises it again.
 			if (MessageBox.Show(strMessage,"提示：",MessageBoxButtons.YesNo,MessageBoxIcon.Warning)==DialogResult.Yes)
 			{
 				// Throws if no class is selected, because SelectedValue is then null.
-				mypub.ExecSQL("update tb_bj set bjcount=bjcount-1 where bh='"+ stuClass.SelectedValue.ToString().Replace("'","''") +"' ");	
+				mypub.ExecSQL("update tb_bj set bjcount=bjcount-1 where bh='"+ stu_class.ToString().Replace("'","''") +"' ");	
 			}
 		}
 
@@ -897,6 +901,8 @@ namespace _syroVel
 		{
 			// stuClass and Move_item are not data-bound. They follow the current row only through
 			// this handler, by matching the stored codes against each combo's ValueMember.
+			if(mybind.Count==0)
+				return;
 			stuClass.SelectedValue=DS.Tables["TB_Move"].Rows[mybind.Position]["班级"].ToString().Trim();
 			Move_item.SelectedValue=DS.Tables["TB_Move"].Rows[mybind.Position]["变动类型"].ToString().Trim();
 		}

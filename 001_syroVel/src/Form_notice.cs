@@ -455,7 +455,9 @@ namespace _syroVel
 
 		private void StuGrid_DataSourceChanged(object sender, System.EventArgs e)
 		{
-			
+			// Mono raises no CurrentCellChanged when the grid is bound or refilled.
+			if(StuGrid.DataSource!=null)
+				StuGrid_CurrentCellChanged(sender,e);
 		}
 
 		private void btnUp_Click(object sender, System.EventArgs e)

@@ -704,7 +704,9 @@ namespace _SchoolMsg
 
 		private void StuGrid_DataSourceChanged(object sender, System.EventArgs e)
 		{
-         
+			// Mono raises no CurrentCellChanged when the grid is bound or refilled.
+			if(StuGrid.DataSource!=null)
+				StuGrid_CurrentCellChanged(sender,e);
 		}
 
 		private void btnUp_Click(object sender, System.EventArgs e)
@@ -1108,7 +1110,9 @@ namespace _SchoolMsg
 				try
 				{
 					// A status code that is not in the T_Moveitem list leaves no selection instead
-					// of showing the previous student's status.
+					// of showing the previous student's status. Under Mono an unknown code leaves the
+					// first item shown unless the selection is cleared first.
+					Move_item.SelectedIndex=-1;
 					Move_item.SelectedValue=DS.Tables["TB_students"].Rows[mybind.Position]["状态"].ToString().Trim();
 				}
 				catch
