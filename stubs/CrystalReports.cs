@@ -20,6 +20,12 @@ namespace CrystalDecisions.CrystalReports.Engine
 		{
 			DataSource=dataTable;
 		}
+
+		public void Close()
+		{
+			FileName=null;
+			DataSource=null;
+		}
 	}
 }
 

@@ -120,6 +120,32 @@ public class MoveTests : IDisposable
 	}
 
 	[Fact]
+	public void After_a_header_sorts_the_list_save_and_delete_take_the_clicked_movement()
+	{
+		Ui.Sort(f, "学号");
+		ui.Click(f, "btnDown");
+		Assert.Equal("2025002|休学", Text("stuNo") + "|" + Text("Move_item"));
+		Set("Move_go", "家乡");
+		ui.Answer = DialogResult.No;
+		ui.Click(f, "button4");
+		Assert.Equal("2025002:03,2025001:02|03", Ui.Str("select group_concat(stu_no||':'||Move_item) from TB_Move") + "|" + Ui.Str("select Stu_state from TB_students where stu_no='2025002'"));
+		Assert.Equal("2025002", Text("stuNo"));
+		ui.Answer = DialogResult.Yes;
+		ui.Click(f, "button5");
+		Assert.Equal("2025001", Ui.Str("select group_concat(stu_no) from TB_Move"));
+	}
+
+	[Fact]
+	public void Save_that_records_no_movement_leaves_the_status_and_asks_nothing_more()
+	{
+		ui.Click(f, "btnLoad");
+		Set("stuNo", "2025003");
+		Set("stuName", "");
+		Assert.Equal(new[] { "姓名不有为空!" }, ui.Click(f, "button4"));
+		Assert.Equal("", Ui.Str("select Stu_state from TB_students where stu_no='2025003'"));
+	}
+
+	[Fact]
 	public void Print_shows_the_listed_movements_with_class_and_movement_type_names()
 	{
 		Set("KeyWord", "搬家");

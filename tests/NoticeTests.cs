@@ -54,6 +54,28 @@ public class NoticeTests : IDisposable
 	}
 
 	[Fact]
+	public void After_a_header_sorts_the_list_photo_and_print_take_the_clicked_student()
+	{
+		string photo = Path.Combine(Path.Combine(Application.StartupPath, "photo"), "2025002.bmp");
+		Directory.CreateDirectory(Path.GetDirectoryName(photo));
+		new System.Drawing.Bitmap(4, 4).Save(photo);
+		try
+		{
+			Ui.Sort(f, "地址");
+			ui.Click(f, "btnDown");
+			ui.Click(f, "btnUp");
+			Assert.NotNull(Ui.Get<PictureBox>(f, "photo").Image);
+		}
+		finally
+		{
+			File.Delete(photo);
+		}
+		Ui.Get<CheckBox>(f, "cbox").Checked = false;
+		ui.Click(f, "button6");
+		Assert.Equal("李四", Ui.Column((DataTable)Ui.Get<DataGrid>(f, "crystalReportViewer1").DataSource, "姓名"));
+	}
+
+	[Fact]
 	public void Print_all_prints_every_listed_student_else_only_the_current_one_each_with_the_notice()
 	{
 		Ui.Type(f, "notice", "  同学：你已被我校'软件'专业录取。  ");

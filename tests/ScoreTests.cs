@@ -57,6 +57,14 @@ insert into TB_score(stu_no,stu_name,bjname,xn,xqi,kstime,kc,Cj) values
 	}
 
 	[Fact]
+	public void Print_on_a_new_screen_shows_an_empty_report()
+	{
+		Form_ScoreCount fresh = ui.Show<Form_ScoreCount>();
+		ui.Click(fresh, "button3");
+		Assert.Equal(0, ((DataTable)Ui.Get<DataGrid>(fresh, "crystalReportViewer1").DataSource).Rows.Count);
+	}
+
+	[Fact]
 	public void Each_filter_narrows_and_each_all_box_lifts_its_filter()
 	{
 		Check("cbox1", true);

@@ -68,6 +68,18 @@ public class StartTests : IDisposable
 		Assert.Empty(ui.Messages);
 	}
 
+	[Fact]
+	public void Before_a_class_is_picked_each_screen_answers_navigation_grid_click_and_refresh()
+	{
+		foreach (Form screen in new Form[] { ui.Show<Form_Basic>(), ui.Show<_syroVel.Form_Move>(), ui.Show<_syroVel.Form_notice>() })
+		{
+			Assert.Equal(new[] { "当前记录已经是第一条" }, ui.Click(screen, "btnUp"));
+			Assert.Equal(new[] { "当前记录已经是最后一条" }, ui.Click(screen, "btnDown"));
+			Ui.Call(screen, "StuGrid_Click", screen, EventArgs.Empty);
+			Assert.Empty(ui.Click(screen, "button7"));
+		}
+	}
+
 	[Theory]
 	[InlineData(18, 0)]
 	[InlineData(0, 3)]

@@ -129,6 +129,13 @@ insert into TB_students(stu_no,stu_name,stu_sex,stu_class,stu_addr,stu_nation,st
 		return null;
 	}
 
+	/// <summary>Sorts the grid's list by a column, as a click on the column's header does.</summary>
+	public static void Sort(Form form, string sort)
+	{
+		((System.Data.DataView)Get<CurrencyManager>(form, "mybind").List).Sort = sort;
+		Application.DoEvents();
+	}
+
 	/// <summary>The tree as text: each node, its children in brackets.</summary>
 	public static string Tree(Form form)
 	{

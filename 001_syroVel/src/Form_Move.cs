@@ -593,9 +593,8 @@ namespace _syroVel
 		}
 
 		/// <summary>
-		/// The only place DS, Adp, mybind and ccCMD are created. Until a class has been picked, the
-		/// save, refresh, delete, navigation and cancel handlers have nothing to work on. Any
-		/// exception here is swallowed, so the grid keeps its previous contents.
+		/// The only place DS, Adp, mybind and ccCMD are created; the form's Load runs it first with
+		/// no class. A failure is shown, and the grid keeps its previous contents.
 		/// </summary>
 		private void Load_Data(string bj)
 		{
@@ -653,8 +652,9 @@ namespace _syroVel
 				Move_remark.DataBindings.Add("Text",DS,"TB_Move.备注");
 			
 			}
-			catch (System.Exception)
+			catch (System.Exception ex)
 			{
+				MessageBox.Show(ex.Message);
 			}   
 			
 		}
@@ -711,7 +711,7 @@ namespace _syroVel
 		
 		}
 
-		private void Append_Data()
+		private bool Append_Data()
 		{
 			if (stuName.Text.Trim()=="") 
 			{
@@ -748,15 +748,21 @@ namespace _syroVel
 					DS.Clear();
 					Adp.Fill(DS,"TB_Move");
 					StuGrid.SetDataBinding(DS,"TB_Move");
+					return true;
 				}
 				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message);
 				}
+				finally
+				{
+					myConn.Close();
+				}
 			}
+			return false;
 		}
 
-		private void Modify_Data()
+		private bool Modify_Data()
 		{
 			if (stuNo.Text=="") 
 			{
@@ -778,9 +784,10 @@ namespace _syroVel
 					myCom.Parameters.AddWithValue("@Move_item", Convert.ToString(Move_item.SelectedValue));
 					// Adp.Update above writes the bound fields. Move_item is written separately by
 					// id, because the combo is not bound to the row.
-					myCom.Parameters.AddWithValue("@id", DS.Tables["TB_Move"].Rows[mybind.Position]["编号"].ToString().Trim());
+					myCom.Parameters.AddWithValue("@id", ((DataRowView)mybind.Current)["编号"].ToString().Trim());
 					myConn.Open();
 					myCom.ExecuteNonQuery();
+					myConn.Close();
 					mypub=null;
 
 					// The position is saved before the refill, because DS.Clear followed by Fill
@@ -791,12 +798,14 @@ namespace _syroVel
 					Adp.Fill(DS,"TB_Move");
 					StuGrid.SetDataBinding(DS,"TB_Move");
 					mybind.Position=pos;     
+					return true;
 				}
 				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message);
 				}
 			}
+			return false;
 		}
 
 		private void button4_Click(object sender, System.EventArgs e)
@@ -808,13 +817,14 @@ namespace _syroVel
 			string stu_no = stuNo.Text.Trim();
 			object move_item = Move_item.SelectedValue, stu_class = stuClass.SelectedValue;
 			string move_name = Move_item.Text.Trim();
+			// The student's status and the headcount change only when the movement was saved.
 			if (cz_type.Text.Trim() != "new") 
 			{					
-				Modify_Data();
+				if (!Modify_Data()) return;
 			}
 			else
 			{
-				Append_Data();
+				if (!Append_Data()) return;
 			}
 			/*修改学生状态*/
 			Class_Pub mypub = new Class_Pub();
@@ -856,9 +866,9 @@ namespace _syroVel
 				Class_Pub mypub = new Class_Pub();
 				OleDbConnection myConn = new OleDbConnection(mypub.Return_Conn());
                 OleDbCommand myCom = new OleDbCommand("delete from TB_Move where id=?", myConn);
-				// Deletes by the id of the current binding position, which is the row shown in the
-				// edit fields.
-				myCom.Parameters.AddWithValue("@id", DS.Tables["TB_Move"].Rows[mybind.Position]["编号"]);
+				// Deletes by the id of the current row of the grid's list, sorted or not, which is the
+				// row shown in the edit fields.
+				myCom.Parameters.AddWithValue("@id", ((DataRowView)mybind.Current)["编号"]);
 				try
 				{
 					myConn.Open();
@@ -872,6 +882,10 @@ namespace _syroVel
 				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message);
+				}
+				finally
+				{
+					myConn.Close();
 				}
 			}
 		}
@@ -903,8 +917,8 @@ namespace _syroVel
 			// this handler, by matching the stored codes against each combo's ValueMember.
 			if(mybind.Count==0)
 				return;
-			stuClass.SelectedValue=DS.Tables["TB_Move"].Rows[mybind.Position]["班级"].ToString().Trim();
-			Move_item.SelectedValue=DS.Tables["TB_Move"].Rows[mybind.Position]["变动类型"].ToString().Trim();
+			stuClass.SelectedValue=((DataRowView)mybind.Current)["班级"].ToString().Trim();
+			Move_item.SelectedValue=((DataRowView)mybind.Current)["变动类型"].ToString().Trim();
 		}
 
 		private void button6_Click(object sender, System.EventArgs e)
@@ -951,6 +965,9 @@ namespace _syroVel
 			MyAp.Fill(MyDs,"TB_Move_report");
 			myreport.SetDataSource(MyDs.Tables["TB_Move_report"]);
 			
+			// The report shown before is closed as this one takes its place.
+			if (crystalReportViewer1.ReportSource!=null)
+				((CrystalDecisions.CrystalReports.Engine.ReportDocument)crystalReportViewer1.ReportSource).Close();
 			crystalReportViewer1.ReportSource=myreport;	
 
 		}
@@ -1124,10 +1141,9 @@ namespace _syroVel
                 ad.SelectCommand.Parameters.AddWithValue("@depid", dep_id);
                 ad.Fill(ds, "zy");
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            { MessageBox.Show(ex.Message); return; }
 
-            // If the query failed, the table is missing and this line throws.
             for (int j = 0; j < ds.Tables["zy"].Rows.Count; j++)
             {
                 TreeNode node = pNode.Nodes.Add(ds.Tables["zy"].Rows[j]["zyname"].ToString().Trim());
@@ -1150,8 +1166,8 @@ namespace _syroVel
                 ad.SelectCommand.Parameters.AddWithValue("@zyid", zy_id);
                 ad.Fill(ds, "Tb_bj");
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            { MessageBox.Show(ex.Message); return; }
 
             for (int j = 0; j < ds.Tables["Tb_bj"].Rows.Count; j++)
             {
@@ -1192,8 +1208,8 @@ namespace _syroVel
                 OleDbDataAdapter ad = new OleDbDataAdapter(sql, conn);
                 ad.Fill(ds, "T_Dept");
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            { MessageBox.Show(ex.Message); return; }
 
             Class_Pub.IniFile myini = new Class_Pub.IniFile(Application.StartupPath + "\\welrilio.rar");
             string apptype = myini.IniReadValue("MainDB", "AppType");

@@ -537,6 +537,9 @@ namespace _syroVel
 			System.IO.Directory.SetCurrentDirectory(System.Windows.Forms.Application.StartupPath);
 			rpt.Load(System.IO.Directory.GetCurrentDirectory()+"\\report\\Form_scoreCount_rpt.rpt");
 			rpt.SetDataSource(this.DS.Tables["TB_score"]);
+			// The report shown before is closed as this one takes its place.
+			if (crystalReportViewer1.ReportSource!=null)
+				((CrystalDecisions.CrystalReports.Engine.ReportDocument)crystalReportViewer1.ReportSource).Close();
 			crystalReportViewer1.ReportSource = rpt;
 			
 		}
@@ -632,12 +635,12 @@ namespace _syroVel
 				OleDbConnection conn = new OleDbConnection(doCmd.Return_Conn());
 				//读出班级名
 				int p=this.bj.Text.Trim().IndexOf("(");
-				readbj=this.bj.Text.Trim().Substring(0,p);
+				readbj=p<0?this.bj.Text.Trim():this.bj.Text.Trim().Substring(0,p);
 				//读出关键字
 				string key_where="";
 				if (this.key.Text.Trim()!="")
 				{
-					key_where=" and stu_no= ?";					
+					key_where=" and (stu_no= ? or stu_name= ?)";					
 				}
 				//读出学期
 				string xq_where="";
@@ -694,7 +697,10 @@ namespace _syroVel
 				Adp.SelectCommand.Parameters.AddWithValue("@bjname",readbj);
 				Adp.SelectCommand.Parameters.AddWithValue("@xn",this.year.Text.Trim());
 				if (key_where!="")
+				{
 					Adp.SelectCommand.Parameters.AddWithValue("@stu_no",this.key.Text.Trim());
+					Adp.SelectCommand.Parameters.AddWithValue("@stu_name",this.key.Text.Trim());
+				}
 				if (xq_where!="")
 					Adp.SelectCommand.Parameters.AddWithValue("@xqi",this.xq.Text.Trim());
 				if (kstime_where!="")
@@ -710,7 +716,7 @@ namespace _syroVel
 				DS.Tables["TB_score"].Columns["编号"].ColumnMapping=System.Data.MappingType.Hidden;
 				this.StuGrid.DataSource=DS;	this.StuGrid.DataMember="TB_score";
 				}
-			catch(Exception){};
+			catch(Exception ex){MessageBox.Show(ex.Message);};
 		}
 		private void radioButton1_CheckedChanged(object sender, System.EventArgs e)
 		{
@@ -821,7 +827,7 @@ namespace _syroVel
 				OleDbDataAdapter SqlDa=new OleDbDataAdapter(s,conn);
 				SqlDa.Fill(DS,"zy");								
 			}
-			catch(Exception){}
+			catch(Exception ex){MessageBox.Show(ex.Message);return;}
 			for (int i=0;i<DS.Tables["zy"].Rows.Count;i++)
 			{
 				TreeNode tn=pNode.Nodes.Add(DS.Tables["zy"].Rows[i]["zyname"].ToString().Trim());
@@ -846,7 +852,7 @@ namespace _syroVel
 				OleDbDataAdapter SqlDa=new OleDbDataAdapter(s,conn);
 				SqlDa.Fill(DS,"Tb_bj");								
 			}
-			catch(Exception){}
+			catch(Exception ex){MessageBox.Show(ex.Message);return;}
 			for (int i=0;i<DS.Tables["Tb_bj"].Rows.Count;i++)
 			{			
 				pNode.Nodes.Add(DS.Tables["Tb_bj"].Rows[i]["name"].ToString().Trim()+"("+
@@ -856,8 +862,6 @@ namespace _syroVel
 
 		private void Form_ScoreCount_Load(object sender, System.EventArgs e)
 		{
-			// Bound to an empty list until 查询 loads one: Mono's unbound grid fails when it loses the focus.
-			this.StuGrid.DataSource=new DataSet();
 			this.xq.SelectedIndex=0;
 			Class_Pub doit=new Class_Pub();
 			year.Text=System.DateTime.Now.Year.ToString();
@@ -885,7 +889,7 @@ namespace _syroVel
 				OleDbDataAdapter SqlDa=new OleDbDataAdapter(s,conn);
 				SqlDa.Fill(DSbj,"T_Dept");								
 			}
-			catch(Exception){}
+			catch(Exception ex){MessageBox.Show(ex.Message);return;}
 				//针对软件不同处理问题
 			Class_Pub.IniFile ini=new Class_Pub.IniFile(Application.StartupPath + "\\welrilio.rar");
 			string Appstr=ini.IniReadValue("MainDB", "AppType");

@@ -373,7 +373,7 @@ namespace _syroVel
 		
 		/// <summary>
 		/// Rebuilds DS and Adp on every call, so the grid and mybind always follow the latest class
-		/// and keyword. Any failure is swallowed and leaves the earlier binding in place.
+		/// and keyword. A failure is shown and leaves the earlier binding in place.
 		/// </summary>
 		private void Load_Data(string bj)
 		{
@@ -416,8 +416,9 @@ namespace _syroVel
 				StuGrid.DataSource=DS;
 				StuGrid.DataMember="TB_students";
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message);
 			}
 		}
 
@@ -576,7 +577,7 @@ namespace _syroVel
 			{
 				// The photo file is named after the trimmed student number. For example, 2001
 				// gives photo\2001.bmp under the startup folder.
-				string std_no=DS.Tables["TB_students"].Rows[mybind.Position]["学号"].ToString().Trim();
+				string std_no=((DataRowView)mybind.Current)["学号"].ToString().Trim();
 				string photo_path=System.Windows.Forms.Application.StartupPath+@"\photo\"+std_no+".bmp";
 
 				// Cleared first so a student without a photo does not keep the previous student's
@@ -586,9 +587,11 @@ namespace _syroVel
 				{
 					try
 					{
-						FileStream myFileStream=new FileStream(photo_path,FileMode.Open,FileAccess.Read);
-						photo.Image=Image.FromStream(myFileStream);
-						myFileStream.Close();
+						// The picture is copied out of the file, as an image read from a stream needs
+						// that stream open for as long as it is shown; the file is closed either way.
+						using(FileStream myFileStream=new FileStream(photo_path,FileMode.Open,FileAccess.Read))
+						using(Image myImage=Image.FromStream(myFileStream))
+							photo.Image=new Bitmap(myImage);
 					}
 					catch
 					{
@@ -629,7 +632,7 @@ namespace _syroVel
 				// This condition is appended after the four like-clauses, so its parameter must be
 				// added last.
 				all_print=" and stu_no=?";
-				print_no=DS.Tables["TB_students"].Rows[mybind.Position]["学号"].ToString().Trim();
+				print_no=((DataRowView)mybind.Current)["学号"].ToString().Trim();
 
 			}
 			sql_where=" where stu_class=? and  (stu_no like ? or stu_name like ? or stu_addr like ?) "+all_print;
@@ -667,6 +670,9 @@ namespace _syroVel
 			myAdp.Fill(mydataset,"notice_report");
 
 			myReport.SetDataSource(mydataset.Tables["notice_report"]);
+			// The report shown before is closed as this one takes its place.
+			if(crystalReportViewer1.ReportSource!=null)
+				((CrystalDecisions.CrystalReports.Engine.ReportDocument)crystalReportViewer1.ReportSource).Close();
 			crystalReportViewer1.ReportSource=myReport;
 		}
 
@@ -803,11 +809,12 @@ namespace _syroVel
 				OleDbDataAdapter Adp=new OleDbDataAdapter(strCMD,conn);
 				Adp.Fill(ds_Student,"zy");
 			}
-			catch(Exception )
+			catch(Exception ex)
 			{
+				MessageBox.Show(ex.Message);
+				return;
 			}
 
-			// If the query failed, the table is absent and this loop throws.
 			int i=0;
 			while(i<ds_Student.Tables["zy"].Rows.Count)
 			{
@@ -835,8 +842,10 @@ namespace _syroVel
 				OleDbDataAdapter Adp=new OleDbDataAdapter(strCMD,conn);
 				Adp.Fill(ds_bj,"Tb_bj");
 			}
-			catch(Exception )
+			catch(Exception ex)
 			{
+				MessageBox.Show(ex.Message);
+				return;
 			}
 
 			int i=0;
@@ -869,8 +878,10 @@ namespace _syroVel
 				OleDbDataAdapter Adp=new OleDbDataAdapter(strCMD,conn);
 				Adp.Fill(ds_Dept,"T_Dept");
 			}
-			catch(Exception )
+			catch(Exception ex)
 			{
+				MessageBox.Show(ex.Message);
+				return;
 			}
 			// AppType
 			Class_Pub.IniFile myIniSet=new Class_Pub.IniFile(System.Windows.Forms.Application.StartupPath+@"\welrilio.rar");
