@@ -125,6 +125,17 @@ public class StudentTests : IDisposable
 		Assert.Equal("李四|回族", Text("stuName") + "|" + Text("stuNation"));
 	}
 
+	[Fact]
+	public void After_a_header_sorts_the_list_the_combos_and_save_follow_the_clicked_row()
+	{
+		Ui.Sort(f, "学号");
+		ui.Click(f, "btnDown");
+		Assert.Equal("李四|回族|转出", Text("stuName") + "|" + Text("stuNation") + "|" + Text("Move_item"));
+		Set("stuAddr", "上海路9号");
+		ui.Click(f, "button4");
+		Assert.Equal("上海路9号|03", Ui.Str("select stu_addr||'|'||stu_nation from TB_students where stu_no='2025002'"));
+	}
+
 	void ClickGridThenTree(Form form)
 	{
 		Ui.Get<DataGrid>(form, "StuGrid").Focus();

@@ -673,8 +673,9 @@ namespace _SchoolMsg
 				// Bound by Value: Mono's DateTimePicker.Text accepts only its own display format.
 				StuTime.DataBindings.Add("Value",DS,"TB_students.入校时间");
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
+				MessageBox.Show(ex.Message);
 			}
 		}
 		private void gridstyle()
@@ -827,6 +828,10 @@ namespace _SchoolMsg
 					{
 						MessageBox.Show(ex.Message);
 					}
+					finally
+					{
+						conn.Close();
+					}
 				}
 			}
 		}
@@ -865,6 +870,7 @@ namespace _SchoolMsg
 					cmd.Parameters.AddWithValue("@no",stuNo.Text.Trim());
 					conn.Open();
 					cmd.ExecuteNonQuery();
+					conn.Close();
 					cpub=null;
 					// The position is saved before the reload and restored afterwards, so the same
 					// row index stays selected. This is not necessarily the same student, if the
@@ -945,6 +951,10 @@ namespace _SchoolMsg
 				{
 					MessageBox.Show(ex.Message);
 				}
+				finally
+				{
+					conn.Close();
+				}
 			}
 		}
 
@@ -963,8 +973,10 @@ namespace _SchoolMsg
 				OleDbDataAdapter Adp1 = new OleDbDataAdapter(sql1,conn);
 				Adp1.Fill(DS1, "zy");
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message);
+				return;
 			}
 			for(int i= 0;i<DS1.Tables["zy"].Rows.Count;i++)
 			{
@@ -984,8 +996,10 @@ namespace _SchoolMsg
 				OleDbDataAdapter Adp1 = new OleDbDataAdapter(sql1,conn);
 				Adp1.Fill(DS1, "Tb_bj");
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message);
+				return;
 			}
 			for(int i= 0;i<DS1.Tables["Tb_bj"].Rows.Count;i++)
 			{
@@ -1034,8 +1048,10 @@ namespace _SchoolMsg
 				OleDbDataAdapter Adp1 = new OleDbDataAdapter(sql1,conn);
 				Adp1.Fill(DS1, "T_Dept");
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message);
+				return;
 			}
 			// AppType chooses the tree shape. "SHE" hangs classes directly under departments
 			// (Load_bj is given the department id), and any other value adds a major level between
@@ -1087,33 +1103,33 @@ namespace _SchoolMsg
 				// The photo file is named after the student number in the photo folder under the
 				// startup directory. The delete handler and Form_photo rely on the same name. The
 				// number is read from the row, as the bound stuNo box may not have moved yet.
-				string photo_path=Application.StartupPath+"\\photo\\"+DS.Tables["TB_students"].Rows[mybind.Position]["学号"].ToString().Trim()+".bmp";
+				string photo_path=Application.StartupPath+"\\photo\\"+((DataRowView)mybind.Current)["学号"].ToString().Trim()+".bmp";
 				photo.Image=null;
 				if(System.IO.File.Exists(photo_path))
 				{
 					try
 					{
-						// The stream is closed right after Image.FromStream, which leaves the file
-						// unlocked, so the delete handler can remove it. Any read failure just
-						// leaves the picture empty.
-						System.IO.FileStream fs=new System.IO.FileStream(photo_path,System.IO.FileMode.Open,System.IO.FileAccess.Read);
-						photo.Image=Image.FromStream(fs);
-						fs.Close();
+						// The picture is copied out of the file, as an image read from a stream needs
+						// that stream open for as long as it is shown. The file is closed either way,
+						// so the delete handler can remove it. Any read failure just leaves the
+						// picture empty.
+						using(System.IO.FileStream fs=new System.IO.FileStream(photo_path,System.IO.FileMode.Open,System.IO.FileAccess.Read))
+						using(Image img=Image.FromStream(fs))
+							photo.Image=new Bitmap(img);
 					}
 					catch{}
 				}
-				// mybind.Position indexes the Rows collection directly. This matches the grid row
-				// only while the bound view keeps the table's own row order, with no sorting and
-				// no filtering.
-				stuNation.SelectedValue=DS.Tables["TB_students"].Rows[mybind.Position]["民族"].ToString().Trim();
-				stuClass.SelectedValue=DS.Tables["TB_students"].Rows[mybind.Position]["班级"].ToString().Trim();
+				// The current row is taken from the grid's list, so it is the clicked row also
+				// after a column header has sorted the list.
+				stuNation.SelectedValue=((DataRowView)mybind.Current)["民族"].ToString().Trim();
+				stuClass.SelectedValue=((DataRowView)mybind.Current)["班级"].ToString().Trim();
 				try
 				{
 					// A status code that is not in the T_Moveitem list leaves no selection instead
 					// of showing the previous student's status. Under Mono an unknown code leaves the
 					// first item shown unless the selection is cleared first.
 					Move_item.SelectedIndex=-1;
-					Move_item.SelectedValue=DS.Tables["TB_students"].Rows[mybind.Position]["状态"].ToString().Trim();
+					Move_item.SelectedValue=((DataRowView)mybind.Current)["状态"].ToString().Trim();
 				}
 				catch
 				{
@@ -1155,6 +1171,9 @@ namespace _SchoolMsg
 			// case.
 			Adp1.Fill(DS1, "TB_students_report");
 			myrpt.SetDataSource(DS1.Tables["TB_students_report"]);
+			// The report shown before is closed as this one takes its place.
+			if(crystalReportViewer1.ReportSource!=null)
+				((CrystalDecisions.CrystalReports.Engine.ReportDocument)crystalReportViewer1.ReportSource).Close();
 			crystalReportViewer1.ReportSource=myrpt;
 		}
 

@@ -528,7 +528,7 @@ namespace _SchoolMsg
 			}
 			catch(Exception Err)
 			{
-
+				MessageBox.Show(Err.Message);
 			}
 		}
 		private void Load_zy(string dep_id,TreeNode pNode)
@@ -545,6 +545,8 @@ namespace _SchoolMsg
 			}
 			catch(Exception e)
 			{
+				MessageBox.Show(e.Message);
+				return;
 			}
 			for(int i=0;i<StuSet.Tables["zy"].Rows.Count;i++)
 			{
@@ -575,6 +577,8 @@ namespace _SchoolMsg
 			}
 			catch(Exception Err)
 			{
+				MessageBox.Show(Err.Message);
+				return;
 			}
 			// When AppType is "SHE", majors are not loaded. Department nodes then have no
 			// children, and selecting one loads classes whose owner equals the department id.
@@ -706,6 +710,10 @@ namespace _SchoolMsg
 			catch(Exception e)
 			{
 				MessageBox.Show(e.Message);
+			}
+			finally
+			{
+				myConnection.Close();
 			}
 		}
 		/// <summary>
@@ -849,6 +857,10 @@ namespace _SchoolMsg
 			catch(Exception Err)
 			{
 				MessageBox.Show(Err.Message);
+			}
+			finally
+			{
+				myConn.Close();
 			}
 		}
 
